@@ -32,19 +32,17 @@ namespace MapFilterReduceExample
 
         public static Node CreateNode(Node parent = null)
         {
-            var n = new Node { Parent = parent };
-            return n;
+            return new Node { Parent = parent };
         }
 
         public static Node CreateNode(string name, Node parent = null)
         {
-            var n = new Node { Name = name, Parent = parent };
-            return n;
+            return new Node { Name = name, Parent = parent };
         }
 
         public static void ActionMap<T>(IEnumerable<T> iterator, Action<T> action)
         {
-            iterator.ForEach(pi => action(pi));
+            iterator.ForEach(action);
         }
 
         /// <summary>
@@ -136,15 +134,14 @@ namespace MapFilterReduceExample
         private static IEnumerable<KeyValue> DictionaryIterator(PropertyNode pn)
         {
             var dict = (IDictionary)pn.Object;
-            return DoubleEnumeratorMap(dict.Keys.GetEnumerator(), dict.Values.GetEnumerator(), (k, v) => new KeyValue { Key = k, Value = v });
+            return DoubleEnumeratorMap(dict.Keys.GetEnumerator(), dict.Values.GetEnumerator(), CreateKeyValue);
         }
 
         private static IEnumerable<PropertyInfo> PropertyIterator(PropertyNode pn)
         {
             // Public instance properties only; static and non-public members never appear in the
             // tree.
-            var enumerator = pn.ObjectType.GetProperties(BindingFlags.Instance | BindingFlags.Public);
-            return Filter(enumerator, IsNotIndexer);
+            return Filter(pn.ObjectType.GetProperties(BindingFlags.Instance | BindingFlags.Public), IsNotIndexer);
         }
 
         private static bool IsNotIndexer(PropertyInfo prop)
@@ -209,13 +206,12 @@ namespace MapFilterReduceExample
             var node = CreateNode(parent?.Node);
             node.Name = PropertyNameOrObjectTypeName(propertyName, obj);
             parent?.Node.ChildNodes.Add(node);
-            var pn = new PropertyNode
+            return new PropertyNode
             {
                 Node = node,
                 Object = obj,
                 ObjectType = obj?.GetType()
             };
-            return pn;
         }
     }
 }
