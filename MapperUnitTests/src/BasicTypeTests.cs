@@ -73,7 +73,7 @@ namespace MapperUnitTests
 
         public ListCollectionOfValueTypes()
         {
-            Collection = new List<int>(Enumerable.Range(1, 5)).ToArray();
+            Collection = Enumerable.Range(1, 5).ToArray();
         }
     }
 
