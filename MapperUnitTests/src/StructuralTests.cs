@@ -168,7 +168,7 @@ namespace MapperUnitTests
                 0,
                 "Key",
                 "\"2\"");
-            root.Children[0].Children[0].Children[1].Value.Should().BeOfType(typeof(SomeClass));
+            root.Children[0].Children[1].Children[1].Value.Should().BeOfType(typeof(SomeClass));
             // The value node of a pair keeps the SomeClass instance and expands its properties in
             // alphabetical order.
             BasicTypeTests.AssertKeyValueOf(root.Children[0].Children[0].Children[1], 0, "BoolProperty", true);
